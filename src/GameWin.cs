@@ -24,7 +24,7 @@ public class GameWin : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && Playagain.HitTest(Input.mousePosition))
         {
             UnityEngine.Object.Destroy(GameObject.Find("houseadpop"));
-            if (LevelSelection.sound == flag)
+            if (LevelSelectionManager.sound == flag)
                 audio.PlayOneShot(audio_clip);
             // The half-second delay lets the click sound play before scene 0 replaces this one.
             StartCoroutine(LoadGamePlay(0.5f));

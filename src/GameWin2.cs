@@ -19,9 +19,7 @@ public class GameWin2 : MonoBehaviour
 		{
 			if(MenuButton.HitTest(Input.mousePosition) )
 			{
-				// Reads LevelSelection.sound, not LevelSelectionManager.sound as the other screens
-				// do.
-				if(LevelSelection.sound == isTrue)
+				if(LevelSelectionManager.sound == isTrue)
 				audio.PlayOneShot(audio_clip);
 				
 				StartCoroutine(LoadGamePlay(.5f));
@@ -29,7 +27,7 @@ public class GameWin2 : MonoBehaviour
 			
 			if(PlayAgain.HitTest(Input.mousePosition) )
 			{
-				if(LevelSelection.sound == isTrue)
+				if(LevelSelectionManager.sound == isTrue)
 				audio.PlayOneShot(audio_clip);
 				
 				StartCoroutine(LoadGameAgain(.5f));

@@ -40,9 +40,7 @@ public class Preloader : MonoBehaviour
 		
 		loading_gui_texture.texture = texture[ (int) ((framePointer)) ];
 		framePointer += 1;
-		// The pointer resets when it reaches Length-1, so the last texture in the array is never
-		// shown.
-		if(framePointer == ((Array) texture).Length-1)
+		if(framePointer == ((Array) texture).Length)
 		{
 			process_count += 1;
 			if(process_count == 3)

@@ -1,0 +1,8 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class LevelManager : MonoBehaviour
+{
+	[NonSerialized] public static int current_level;
+}
