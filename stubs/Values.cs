@@ -29,7 +29,7 @@ namespace UnityEngine
 
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 	public enum KeyCode { UpArrow }
-	public enum RigidbodyConstraints { None, FreezeRotationY = 32 }
+	public enum RigidbodyConstraints { FreezeRotationY = 32 }
 
 	public struct Touch
 	{
