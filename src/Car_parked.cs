@@ -104,15 +104,17 @@ public class Car_parked : MonoBehaviour
 	public virtual void Update()
 	{
 		bool isTrue = true;
+		bool accelerating = false;
 		for (var i = 0; i < Input.touchCount; ++i)
 		{	
 		     Touch touch = Input.GetTouch(i);
 			 if(touch.phase == TouchPhase.Began || touch.phase == TouchPhase.Stationary)
 		     {
 			         	// Each touch held on the accelerator raises the hum by 0.25, capped at
-			         	// 0.95; the unconditional 0.25 drop below cancels one touch each frame.
+			         	// 0.95; it drops by 0.25 each frame the accelerator is not held.
 			         	if(_Acc.GetScreenRect().Contains(touch.position))
 						{
+						accelerating = true;
 						audio_source3.volume = audio_source3.volume + 0.25f;
 						if(audio_source3.volume > 0.95f)
 						audio_source3.volume = 0.95f;
@@ -120,6 +122,7 @@ public class Car_parked : MonoBehaviour
 		     }
 		}
 		// AudioSource volume is clamped to 0 to 1 by Unity, so repeated subtraction stops at 0.
+		if(!accelerating)
 		audio_source3.volume = audio_source3.volume - 0.25f;	
 		if(audio_source3.volume == 0)
 		{

@@ -23,7 +23,7 @@ public class GameWin : MonoBehaviour
         }
         if (Input.GetMouseButtonDown(0) && Playagain.HitTest(Input.mousePosition))
         {
-            UnityEngine.Object.Destroy(GameObject.Find("houseadpop"));
+            UnityEngine.Object.Destroy(GameObject.Find("houseadpop(Clone)"));
             if (LevelSelectionManager.sound == flag)
                 audio.PlayOneShot(audio_clip);
             // The half-second delay lets the click sound play before scene 0 replaces this one.

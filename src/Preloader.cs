@@ -52,6 +52,7 @@ public class Preloader : MonoBehaviour
 				else
 				{
 					percentageLoaded = Application.GetStreamProgressForLevel(level_int)*100;
+					process_count = 0;
 				}
 			}
 			framePointer = 0;

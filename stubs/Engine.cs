@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		public string name;
 
-		public static Object Instantiate(Object original) { return new GameObject(original.name); }
+		public static Object Instantiate(Object original) { return new GameObject(original.name + "(Clone)"); }
 
 		public static void Destroy(Object obj)
 		{

@@ -97,7 +97,9 @@ namespace UnityEngine
 		internal static int pendingLevel = -1;
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void LoadLevel(int index) { pendingLevel = index; }
-		public static float GetStreamProgressForLevel(int levelIndex) { return 1; }
+		/// <summary>Set by the host: how much of every level is streamed, 0 to 1.</summary>
+		public static float streamProgress = 1;
+		public static float GetStreamProgressForLevel(int levelIndex) { return streamProgress; }
 	}
 
 	public static class Resources

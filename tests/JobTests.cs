@@ -43,6 +43,12 @@ public class JobTests
 		Game.Do("frames 1");
 		Assert.Equal(7, Application.loadedLevel);
 		Assert.NotNull(Game.car);
+		Application.streamProgress = 0.5f;
+		Game.Do("play 5", "frames 30");
+		Application.streamProgress = 1;
+		Assert.Equal(23, Application.loadedLevel);
+		Game.Do("frames 18");
+		Assert.Equal(5, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -199,11 +205,11 @@ public class JobTests
 		Level(22, Park);
 		Game.Do("frames 20");
 		Assert.Equal("congratulations", Shown());
-		Assert.Null(GameObject.Find("houseadpop"));
+		Assert.Null(GameObject.Find("houseadpop(Clone)"));
 		Game.Do("frames 1");
-		Assert.NotNull(GameObject.Find("houseadpop"));
+		Assert.NotNull(GameObject.Find("houseadpop(Clone)"));
 		Game.Do("click 400 225", "frames 1");
-		Assert.Null(GameObject.Find("houseadpop"));
+		Assert.Null(GameObject.Find("houseadpop(Clone)"));
 		Game.Do("frames 25");
 		Assert.Equal(0, Application.loadedLevel);
 	}
