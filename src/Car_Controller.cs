@@ -154,8 +154,7 @@ public class Car_Controller : MonoBehaviour
 	}
 	public virtual void Handbrake()
 	{
-		bool isTrue = true;
-		if( Input.GetButton("Jump")||(TouchControl.handbrake == isTrue) )
+		if( Input.GetButton("Jump")||TouchControl.handbrake )
 			braked = true;
 		else
 			braked = false;

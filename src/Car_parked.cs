@@ -54,7 +54,6 @@ public class Car_parked : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		bool isTrue = true;
 		// Four sources are added to the main camera: engine start, crash, looping background
 		// music, and a looping accelerator hum that begins silent.
 		audio_source               	  = (AudioSource) Camera.mainCamera.gameObject.AddComponent(typeof(AudioSource));
@@ -89,7 +88,7 @@ public class Car_parked : MonoBehaviour
 		congscreen.active  			  = false;
 		pausescreen.active 			  = false;
 		
-		if(LevelSelectionManager.sound == isTrue)
+		if(LevelSelectionManager.sound)
 		{
 		audio_source.PlayOneShot(car_start);
 		audio_source2.Play();
@@ -103,7 +102,6 @@ public class Car_parked : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		bool accelerating = false;
 		for (var i = 0; i < Input.touchCount; ++i)
 		{	
@@ -162,7 +160,7 @@ public class Car_parked : MonoBehaviour
 			((Car_Controller) transform.GetComponent(typeof(Car_Controller))).RigidbodyKinematic(true);
 		}
 		
-		else if( _collision == isTrue)
+		else if( _collision)
 		{
 			control.active      = false;
 			losescreen.active   = true;
@@ -213,7 +211,7 @@ public class Car_parked : MonoBehaviour
 		
 		// Any end screen freezes the car, stops looping audio and hides the timer, controls and
 		// mirror view; this runs every frame while the screen stays shown.
-		if( losescreen.active == isTrue || winscreen.active == isTrue || timeupscreen.active == isTrue || congscreen.active == isTrue )
+		if( losescreen.active || winscreen.active || timeupscreen.active || congscreen.active )
 		{
 			((Car_Controller) transform.GetComponent(typeof(Car_Controller))).enabled = false;
 			((Car_Controller) transform.GetComponent(typeof(Car_Controller))).RigidbodyKinematic(true);
@@ -244,12 +242,11 @@ public class Car_parked : MonoBehaviour
 	
 	public virtual void CollisionCheck(Collision collision )
 	{
-		bool isTrue = true;
 		// Any collision with a non-"Collision" object clears the flag, but the lose screen check
 		// only reads it while no end state is already shown.
 		if(collision.gameObject.tag == "Collision")
 		{
-			if(LevelSelectionManager.sound == isTrue)
+			if(LevelSelectionManager.sound)
 			{
 			audio_source2.Stop();
 			audio_source3.Stop();

@@ -13,7 +13,6 @@ public class GameWin : MonoBehaviour
 
     public virtual void Update()
     {
-        bool flag = true;
         // Counts frames rather than seconds, so the ad appears on the twentieth frame at any frame
         // rate.
         tim = (tim + 1);
@@ -24,7 +23,7 @@ public class GameWin : MonoBehaviour
         if (Input.GetMouseButtonDown(0) && Playagain.HitTest(Input.mousePosition))
         {
             UnityEngine.Object.Destroy(GameObject.Find("houseadpop(Clone)"));
-            if (LevelSelectionManager.sound == flag)
+            if (LevelSelectionManager.sound)
                 audio.PlayOneShot(audio_clip);
             // The half-second delay lets the click sound play before scene 0 replaces this one.
             StartCoroutine(LoadGamePlay(0.5f));

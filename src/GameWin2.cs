@@ -14,12 +14,11 @@ public class GameWin2 : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if(Input.GetMouseButtonDown(0))
 		{
 			if(MenuButton.HitTest(Input.mousePosition) )
 			{
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 				audio.PlayOneShot(audio_clip);
 				
 				StartCoroutine(LoadGamePlay(.5f));
@@ -27,7 +26,7 @@ public class GameWin2 : MonoBehaviour
 			
 			if(PlayAgain.HitTest(Input.mousePosition) )
 			{
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 				audio.PlayOneShot(audio_clip);
 				
 				StartCoroutine(LoadGameAgain(.5f));

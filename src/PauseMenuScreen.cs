@@ -30,12 +30,11 @@ public class PauseMenuScreen : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if(Input.GetMouseButtonDown(0)) 
 		{
 			if(ContinueTex.HitTest(Input.mousePosition) )
 			{
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 		 		audio.PlayOneShot(audio_clip);
 				TouchControl.controle_active = true;
 				PauseScript.isPaused  		 = false;	
@@ -45,7 +44,7 @@ public class PauseMenuScreen : MonoBehaviour
 			if(RestartTex.HitTest(Input.mousePosition))
 			{
 				restartClicked = true;
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 		 		audio.PlayOneShot(audio_clip);
 				TouchControl.controle_active   = true;
 				// Time.timeScale is set back to 1 before the wait, because WaitForSeconds counts
@@ -57,7 +56,7 @@ public class PauseMenuScreen : MonoBehaviour
 			if(MenuButton.HitTest(Input.mousePosition))
 			{
 				restartClicked = true;
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 		 		audio.PlayOneShot(audio_clip);
 				TouchControl.controle_active   = true;
 				Time.timeScale = 1;

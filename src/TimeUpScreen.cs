@@ -17,26 +17,25 @@ public class TimeUpScreen : MonoBehaviour
 	
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if( Input.GetMouseButtonDown(0)  )
 		{
 			if(Playagain.HitTest(Input.mousePosition))
 			{
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 		 		audio.PlayOneShot(audio_clip);
 				StartCoroutine(LoadGamePlay(.5f));
 			}
 			
 			if(Levelselection.HitTest(Input.mousePosition))
 			{
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 		 		audio.PlayOneShot(audio_clip);
 				StartCoroutine(LevelSelect(.5f));
 			}
 			
 			if(Menu.HitTest(Input.mousePosition))
 			{
-				if(LevelSelectionManager.sound == isTrue)
+				if(LevelSelectionManager.sound)
 		 		audio.PlayOneShot(audio_clip);
 				StartCoroutine(GoToMenu(.5f));		
 			}
