@@ -23,7 +23,7 @@ public class Bottom_right : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider collision)
     {
-        if (((Component) collision).gameObject.tag == "PlayerCar")
+        if (collision.gameObject.tag == "PlayerCar")
         {
             Car_parked._rightbottom = true;
             hi = true;
@@ -33,6 +33,4 @@ public class Bottom_right : MonoBehaviour
             Car_parked._rightbottom = false;
         }
     }
-
-    public Bottom_right() { }
 }

@@ -15,7 +15,7 @@ public class GameWin : MonoBehaviour
     {
         // Counts frames rather than seconds, so the ad appears on the twentieth frame at any frame
         // rate.
-        tim = (tim + 1);
+        tim += 1;
         if (tim == 20)
         {
             UnityEngine.Object.Instantiate(Resources.Load("houseadpop"));
@@ -35,6 +35,4 @@ public class GameWin : MonoBehaviour
         yield return new WaitForSeconds(time);
         Application.LoadLevel(0);
     }
-
-    public GameWin() { }
 }

@@ -44,7 +44,4 @@ public class PauseScript : MonoBehaviour
                 driverbackcamera.active = true;
         } 
     }
-
-    public PauseScript() { }
-    static PauseScript() { }
 }

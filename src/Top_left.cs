@@ -23,7 +23,7 @@ public class Top_left : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider collision)
     {
-        if (((Component) collision).gameObject.tag == "PlayerCar")
+        if (collision.gameObject.tag == "PlayerCar")
         {
             Car_parked._lefttop = true;
             hi = true;
@@ -33,6 +33,4 @@ public class Top_left : MonoBehaviour
             Car_parked._lefttop = false;
         }
     }
-
-    public Top_left() { }
 }

@@ -21,7 +21,7 @@ public class Top_right : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerEnter(Collider collision)
     {
-        if (((Component) collision).gameObject.tag == "PlayerCar")
+        if (collision.gameObject.tag == "PlayerCar")
         {
             Car_parked._righttop = true;
             hi = true;
@@ -31,6 +31,4 @@ public class Top_right : MonoBehaviour
             Car_parked._righttop = false;
         }
     }
-
-    public Top_right() { }
 }

@@ -13,12 +13,10 @@ public class TruckBackPart : MonoBehaviour
     {
         // A missing Player_car object makes Find return null and this line throw.
         playerCar = GameObject.Find("Player_car").transform;
-        rearBody = ((Component) this).transform.FindChild("RearBody");
+        rearBody = transform.FindChild("RearBody");
     }
 
     public virtual void OnCollisionEnter(Collision collision)
     {        
     }
-
-    public TruckBackPart() { }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 [Serializable]
 public class WaterMove : MonoBehaviour
 {
-    public float MoveInX;
+    public float MoveInX = 0.05f;
 
     public float MoveInY;
 
@@ -13,10 +13,6 @@ public class WaterMove : MonoBehaviour
     {
         // Scaled time stops while paused, so the water freezes too; at 0.05, ten seconds gives
         // offset 0.5.
-        float num = Time.time*MoveInX;
-        float num2 = Time.time*MoveInY;
-        ((Component) this).renderer.material.SetTextureOffset("_MainTex", new Vector2(num, num2));
+        renderer.material.SetTextureOffset("_MainTex", new Vector2(Time.time*MoveInX, Time.time*MoveInY));
     }
-
-    public WaterMove() { MoveInX = 0.05f; }
 }
