@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /// <summary>
 /// Shows a looping loading animation and loads scene level_int once the animation has played three
@@ -35,12 +34,12 @@ public class Preloader : MonoBehaviour
 		// changes.
 		timer += 1;
 		
-		if(timer < playRate || framePointer >= Extensions.get_length(texture))
+		if(timer < playRate || framePointer >= texture.Length)
 		return;
 		
-		loading_gui_texture.texture = texture[ (int) ((framePointer)) ];
+		loading_gui_texture.texture = texture[ (int) framePointer ];
 		framePointer += 1;
-		if(framePointer == ((Array) texture).Length)
+		if(framePointer == texture.Length)
 		{
 			process_count += 1;
 			if(process_count == 3)

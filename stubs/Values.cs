@@ -121,12 +121,3 @@ namespace UnityEngine
 		public static void Save() { }
 	}
 }
-
-namespace UnityScript.Lang
-{
-	/// <summary>A stand-in for UnityScript's runtime helper, which no registry serves.</summary>
-	public static class Extensions
-	{
-		public static int get_length(Array array) { return array.Length; }
-	}
-}
