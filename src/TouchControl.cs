@@ -57,27 +57,22 @@ public class TouchControl : MonoBehaviour
 		{
 			if (Screen.width<855 ||Screen.height<481)
 			{
-				float j_pos;
-				j_pos=0.09f;
 				// Position is in viewport units (0 to 1), while pixelInset is in pixels.
 				Vector3 pos=joystick_area_tran.transform.position;
-				pos.x=j_pos;
+				pos.x=0.09f;
 				joystick_area_tran.transform.position=pos;
 				
 				
-				j_pos=0.09f;
 				pos=joystick_area_tran.transform.position;
-				pos.y=j_pos;
+				pos.y=0.09f;
 				joystick_area_tran.transform.position=pos;
 				
-				int j_scale= 310;
 				Rect inset=joystick_area.pixelInset;
-				inset.width=j_scale;
+				inset.width=310;
 				joystick_area.pixelInset=inset;
 				
-				int j_scale1= 310;
 				inset=joystick_area.pixelInset;
-				inset.height=j_scale1;
+				inset.height=310;
 				joystick_area.pixelInset=inset;
 			}
 		}
@@ -86,27 +81,22 @@ public class TouchControl : MonoBehaviour
 		{
 			if (Screen.width<1025 ||Screen.height<601)
 			{
-				float j_pos;
-				j_pos=0.075f;
 				Vector3 pos=joystick_area_tran.transform.position;
-				pos.x=j_pos;
+				pos.x=0.075f;
 				joystick_area_tran.transform.position=pos;
 				
 				
-				j_pos=0.075f;
 				pos=joystick_area_tran.transform.position;
-				pos.y=j_pos;
+				pos.y=0.075f;
 				joystick_area_tran.transform.position=pos;
 				
-				int j_scale= 310;
 				Rect inset=joystick_area.pixelInset;
-				inset.width=j_scale;
+				inset.width=310;
 				joystick_area.pixelInset=inset;
 				
 				
-				int j_scale1= 310;
 				inset=joystick_area.pixelInset;
-				inset.height=j_scale1;
+				inset.height=310;
 				joystick_area.pixelInset=inset;
 				
 			}
@@ -116,26 +106,21 @@ public class TouchControl : MonoBehaviour
 		{
 			if (Screen.width<1281 ||Screen.height<801)
 			{
-				float j_pos;
-				j_pos=0.06f;
 				Vector3 pos=joystick_area_tran.transform.position;
-				pos.x=j_pos;
+				pos.x=0.06f;
 				joystick_area_tran.transform.position=pos;
 				
 				
-				j_pos=0.065f;
 				pos=joystick_area_tran.transform.position;
-				pos.y=j_pos;
+				pos.y=0.065f;
 				joystick_area_tran.transform.position=pos;
 				
-				int j_scale= 310;
 				Rect inset=joystick_area.pixelInset;
-				inset.width=j_scale;
+				inset.width=310;
 				joystick_area.pixelInset=inset;
 				
-				int j_scale1= 310;
 				inset=joystick_area.pixelInset;
-				inset.height=j_scale1;
+				inset.height=310;
 				joystick_area.pixelInset=inset;
 				
 			}
@@ -146,27 +131,22 @@ public class TouchControl : MonoBehaviour
 		// small joystick, whatever the earlier bands set.
 		if(Screen.width<481 ||Screen.height<321)
 		{
-			float j_pos;
-			j_pos=0.15f;
 			Vector3 pos=joystick_area_tran.transform.position;
-			pos.x=j_pos;
+			pos.x=0.15f;
 			joystick_area_tran.transform.position=pos;
 			
 			
-			j_pos=0.11f;
 			pos=joystick_area_tran.transform.position;
-			pos.y=j_pos;
+			pos.y=0.11f;
 			joystick_area_tran.transform.position=pos;
 			
-			int j_scale= 180;
 			Rect inset=joystick_area.pixelInset;
-			inset.width=j_scale;
+			inset.width=180;
 			joystick_area.pixelInset=inset;
 			
 			
-			int j_scale1= 180;
 			inset=joystick_area.pixelInset;
-			inset.height=j_scale1;
+			inset.height=180;
 			joystick_area.pixelInset=inset;
 		}
 		
