@@ -38,7 +38,7 @@ public class PauseMenuScreen : MonoBehaviour
 		 		audio.PlayOneShot(audio_clip);
 				TouchControl.controle_active = true;
 				PauseScript.isPaused  		 = false;	
-				((GUITexture) ContinueTex.transform.GetComponent(typeof(GUITexture))).texture = ((MouseDown) ContinueTex.GetComponent(typeof(MouseDown))).originalTexture;
+				ContinueTex.texture = ((MouseDown) ContinueTex.GetComponent(typeof(MouseDown))).originalTexture;
 			}	
 			
 			if(RestartTex.HitTest(Input.mousePosition))
